@@ -1,4 +1,3 @@
-using Lantano.LicenseManager.Classes;
 using Lantano.LicenseManager.Common;
 using Lantano.LicenseManager.Windows;
 using System.Windows;
